@@ -70,7 +70,7 @@ public class AboutDialog : XtraForm {
       _memoDescription.Text = __description;
 
       // purcahses page
-      PurchaseUrl = "";
+      PurchaseUrl = __purchasesUrl;
 
       // get currently loaded assemblies
       try {
@@ -527,7 +527,7 @@ public class AboutDialog : XtraForm {
    internal static System.Resources.ResourceManager ResourceManager {
       get {
          if (resourceMan == null) {
-            resourceMan = new System.Resources.ResourceManager("Tiles2Mosaic.AboutDialog", typeof(AboutDialog).Assembly);
+            resourceMan = new System.Resources.ResourceManager("AboutDialog", typeof(AboutDialog).Assembly);
          }
          return resourceMan;
       }
