@@ -153,6 +153,28 @@ public class LicenceValidatorTests : IDisposable
     }
 
     [Fact]
+    public void ExampleListsTheLicencesOfAFolder()
+    {
+        var keyFile = Path.Combine( Path.GetTempPath(), Guid.NewGuid() + ".xml" );
+        File.WriteAllText( keyFile, rsa.ToXmlString( false ) );
+        Write( "a.lic", Licence( "Ann", null, 2, 3, "n" ) );
+        Write( "b.lic", Licence( "Bob", DateTime.Today.AddYears( -1 ), 1, 1, "n" ) );
+        Write( "c.lic", "garbage" );
+
+        var text = Program.Licences( folder, "*.lic", keyFile, PassKey );
+        Assert.Contains( "a.lic: Ann, valid: True, expired: False, expires: never", text );
+        Assert.Contains( "b.lic: Bob, valid: True, expired: True", text );
+        Assert.Contains( "Seats: 6", text );
+        Assert.Contains( "c.lic: ", text );
+
+        File.WriteAllText( keyFile, RSA.Create().ToXmlString( false ) );
+        text = Program.Licences( folder, "*.lic", keyFile, PassKey );
+        File.Delete( keyFile );
+        Assert.Contains( "a.lic: Ann, valid: False", text );
+        Assert.Contains( "b.lic: Bob, valid: False", text );
+    }
+
+    [Fact]
     public void FormatNamesReadThroughSecretString()
     {
         Assert.Equal( "NEVER", LicenceValidator.NeverExpiresMarker );
