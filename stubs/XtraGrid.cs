@@ -14,7 +14,6 @@ namespace DevExpress.XtraGrid {
    public enum ColumnSortMode { Value, Custom }
 
    public class GridControl : DataGridView {
-      private object _dataSource;
       private List<GridColumn> _columns = new List<GridColumn>();
       private List<object> _rows = new List<object>();
       private GridColumn _sortColumn;
@@ -33,9 +32,7 @@ namespace DevExpress.XtraGrid {
       public event KeyEventHandler ProcessGridKey;
 
       public new object DataSource {
-         get { return _dataSource; }
          set {
-            _dataSource = value;
             Columns.Clear();
             _columns = ((GridView)MainView).Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
             foreach (GridColumn column in _columns) {
