@@ -93,14 +93,17 @@ internal class RijndaelTransform : RijndaelBase, System.Security.Cryptography.IC
 
             rgbOut = new byte[lngNewInputCount];
 
-            System.Array.Copy( inputBuffer, 0, rgbOut, 0, inputCount );
+            System.Array.Copy( inputBuffer, inputOffset, rgbOut, 0, inputCount );
 
             for ( int intCounter = inputCount ; intCounter < lngNewInputCount ; intCounter++ )
             {
                 rgbOut[ intCounter ] = 0x0;
             }
 
-            this.TransformBlock( rgbOut, 0, lngNewInputCount, rgbOut, 0 );
+            for ( int intOffset = 0 ; intOffset < lngNewInputCount ; intOffset += 16 )
+            {
+                this.TransformBlock( rgbOut, intOffset, 16, rgbOut, intOffset );
+            }
         }
         else
         {
