@@ -184,7 +184,7 @@ public class AboutDialog : XtraForm {
       this._grv.OptionsView.ShowIndicator = false;
       this._grv.CustomColumnSort += new DevExpress.XtraGrid.Views.Base.CustomColumnSortEventHandler(this._grv_CustomColumnSort);
       // 
-      // _grdcModule
+      // _grcModule
       // 
       this._grcModule.Caption = "Assembly";
       this._grcModule.FieldName = "Name";
@@ -193,7 +193,7 @@ public class AboutDialog : XtraForm {
       this._grcModule.Visible = true;
       this._grcModule.VisibleIndex = 0;
       // 
-      // _grdcVersion
+      // _grcVersion
       // 
       this._grcVersion.Caption = "Version";
       this._grcVersion.FieldName = "Version";
@@ -203,7 +203,7 @@ public class AboutDialog : XtraForm {
       this._grcVersion.Visible = true;
       this._grcVersion.VisibleIndex = 1;
       // 
-      // _grdcDate
+      // _grcDate
       // 
       this._grcDate.Caption = "Date";
       this._grcDate.DisplayFormat.FormatString = "dd/MM/yyyy HH:mm:ss";
@@ -214,7 +214,7 @@ public class AboutDialog : XtraForm {
       this._grcDate.Visible = true;
       this._grcDate.VisibleIndex = 2;
       // 
-      // _grdcPath
+      // _grcPath
       // 
       this._grcPath.Caption = "Path";
       this._grcPath.FieldName = "Path";
